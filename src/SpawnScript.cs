@@ -64,7 +64,7 @@ public class SpawnScript : MonoBehaviour
 
             if (isPressed == true && isBallThrown == false)
             {
-                Vector3 forceV2 =         (Vector3)GetForceFrom(oldMousePos, Camera.main.ScreenToWorldPoint(Input.mousePosition));
+                Vector3 forceV2 = GetForceFrom(oldMousePos, Camera.main.ScreenToWorldPoint(Input.mousePosition));
 
                 // The force is negated, so the arrow points the way the ball will fly.
                 float angle = Mathf.Atan2(forceV2.y * -1, forceV2.x *-1) * Mathf.Rad2Deg;
@@ -111,7 +111,7 @@ public class SpawnScript : MonoBehaviour
     }
     void createBall()
     {   
-        ball = Instantiate(BallPrefb) as GameObject;
+        ball = Instantiate(BallPrefb);
         ball.name = "ball";
      
         Vector3 temp = transform.position;
