@@ -14,9 +14,9 @@ public class GameManagerScript : MonoBehaviour
     {
         // Name must stay "spawn": Update looks it up by that name and spawns a new target once
         // none exists.
-        Vector3 myposition = new Vector3(Random.Range(-4F,7.5F),Random.Range(-0.1F,4F),10F); 
-        GameObject cc = Instantiate(spawnspot, myposition, Quaternion.identity);
-        cc.name = "spawn";
+        Vector3 position = new Vector3(Random.Range(-4F,7.5F),Random.Range(-0.1F,4F),10F); 
+        GameObject target = Instantiate(spawnspot, position, Quaternion.identity);
+        target.name = "spawn";
     }
 	
 	// Update is called once per frame

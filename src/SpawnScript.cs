@@ -64,14 +64,14 @@ public class SpawnScript : MonoBehaviour
 
             if (isPressed == true && isBallThrown == false)
             {
-                Vector3 forceV2 = GetForceFrom(oldMousePos, Camera.main.ScreenToWorldPoint(Input.mousePosition));
+                Vector3 force = GetForceFrom(oldMousePos, Camera.main.ScreenToWorldPoint(Input.mousePosition));
 
                 // The force is negated, so the arrow points the way the ball will fly.
-                float angle = Mathf.Atan2(forceV2.y * -1, forceV2.x *-1) * Mathf.Rad2Deg;
+                float angle = Mathf.Atan2(force.y * -1, force.x *-1) * Mathf.Rad2Deg;
 
                 transform.eulerAngles = new Vector3(0, 0, angle);
 
-                setTrajectoryPoints(transform.position, forceV2 / mass);
+                setTrajectoryPoints(transform.position, force / mass);
             }
         }
      
@@ -114,9 +114,9 @@ public class SpawnScript : MonoBehaviour
         ball = Instantiate(BallPrefb);
         ball.name = "ball";
      
-        Vector3 temp = transform.position;
-        temp.z = 5;
-        ball.transform.position = temp;
+        Vector3 position = transform.position;
+        position.z = 5;
+        ball.transform.position = position;
  
         ball.SetActive(true);
       
