@@ -35,8 +35,8 @@ public class SpawnScript : MonoBehaviour
         if(end == false)
         {
           
-            /// We will be updating the direction and strength of the arrow according to the touch here.
-            /// We will also check here, if the touch is released, we will fire the ball by starting Fire on the Controll instance;
+            // We will be updating the direction and strength of the arrow according to the touch here.
+            // We will also check here, if the touch is released, we will fire the ball by starting Fire on the Controll instance;
             if (myTimer > 0)
            {
                 myTimer -= Time.deltaTime;
